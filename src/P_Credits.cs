@@ -1,0 +1,10 @@
+public class P_Credits : GuiALRORIO<P_Credits>
+{
+    /// <summary>
+    /// Called through SendMessage by a button named "Back".
+    /// </summary>
+    void Back()
+    {
+        ALRORIOSingleton<GuiManager>.I.GoBack();
+    }
+}

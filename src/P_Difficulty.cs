@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// This is the difficulty setter script
+/// </summary>
+public class P_Difficulty : GuiALRORIO<P_Difficulty>
+{
+    public enum Difficulty
+    {
+        Easy,
+        Medium,
+        Hard,
+        Practise
+    }
+
+    [Tooltip("This is the difficulty the player will select, this determines the time required for stars look in the code you will see four methods and see how it was done")]
+    public Difficulty SelectedDifficulty;
+
+    public void Easy()
+    {
+        SelectedDifficulty = Difficulty.Easy;
+        ALRORIOSingleton<MinuteCounter>.I.canCount = true;
+        // Star times are scaled in place on the LevelGui, so each call compounds them: 50 becomes
+        // 40, then 32.
+        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star2Time *= 0.8F;
+        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star3Time *= 0.8F;
+        ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
+    }
+    void Medium()
+    {
+        SelectedDifficulty = Difficulty.Medium;
+        ALRORIOSingleton<MinuteCounter>.I.canCount = true;
+        ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
+    }
+    void Hard()
+    {
+        SelectedDifficulty = Difficulty.Hard;
+        ALRORIOSingleton<MinuteCounter>.I.canCount = true;
+        // Hard widens times by 10% each call, and this also compounds: 50 becomes 55, then 60.5.
+        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star2Time *= 1.1F;
+        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star3Time *= 1.1F;
+        ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
+    }
+
+    void Practice()
+    {
+        SelectedDifficulty = Difficulty.Practise;
+        // Practice turns the counter off here, although LoadSelectedLevel turns it back on.
+        ALRORIOSingleton<MinuteCounter>.I.canCount = false;
+        ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
+    }
+}

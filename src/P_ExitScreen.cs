@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class P_ExitScreen : GuiALRORIO<P_ExitScreen>
+{
+    private bool exit = false;
+
+    void Exit()
+    {
+        Application.Quit();
+    }
+
+    void Back()
+    {
+        exit = false;
+        ALRORIOSingleton<GuiManager>.I.FadeOutAShitTone(PT);
+    }
+
+    void Update()
+    {
+
+        // Escape toggles the exit prompt; the flag tracks whether it is shown.
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            if (!exit)
+            {
+                exit = true;
+                ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(PT);
+            }
+            else
+            {
+                exit = false;
+                ALRORIOSingleton<GuiManager>.I.FadeOutAShitTone(PT);
+            }
+        }
+
+    }
+}

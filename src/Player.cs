@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class Player : MonoBehaviour
+{
+    [Tooltip("This needs to be cached on a player by player basis for the vehicle selection")]
+    public Vector3 startingPos;
+    [Tooltip("This needs to be ached on a player by player basis for the vehicle selection")]
+    public Quaternion startingRot;
+    [Tooltip("This lets us know if we are in the game or if there is a menu present")]
+    public bool inGame;
+    [Tooltip("This lets us know if the game is paused, main reason for this is for some previous checks we had in the system")]
+    public bool paused;
+
+	void Start ()
+	{
+        // The spawn pose is cached once, so vehicle selection can put this vehicle back.
+        startingPos = transform.position;
+		startingRot = transform.rotation;
+	}
+
+    void PauseGame()
+    {
+        // The timeScale guards stop repeated calls from fading the panels again.
+        if (Time.timeScale == 0)
+            return;
+        GuiManager.I.FadeOutAll();
+        GuiManager.I.FadeInAShitTone(new PanelTween[] { P_PauseMenu.PT });
+        Time.timeScale = 0;
+    }
+
+    public void UnPauseGame()
+    {
+        // Only an exact 1 skips this, so a scale like 0.5 is also reset to 1.
+        if (Time.timeScale == 1)
+            return;
+        GuiManager.I.FadeOutAll();
+        GuiManager.I.FadeInAShitTone(new PanelTween[] { P_HUD.PT });
+        Time.timeScale = 1;
+    }
+}
