@@ -54,13 +54,14 @@ public class GameManager : ALRORIOSingleton<GameManager> {
 		// The score has to be worked out before the level is marked complete and the score screen
 		// shows it.
 		ReferenceManager.I.scoreSystem.ScoreWorkOutNew();
-        P_Levels.I.OnLevelComplete();
 
         //player has won the level
         DisablePlayer();
 
         GuiManager.I.FadeOutAll();
         GuiManager.I.FadeInAShitTone(P_ScoreScreen.PT);
+        // After the score screen, so that on the last level the game-completed screen shows over it.
+        P_Levels.I.OnLevelComplete();
 
 		//set the parking checker to false .Cause we dont want it continuing to tell us we have parked.
 		ParkingChecker.I.enabled = false;

@@ -45,7 +45,7 @@ public class P_Difficulty : GuiALRORIO<P_Difficulty>
     void Practice()
     {
         SelectedDifficulty = Difficulty.Practise;
-        // Practice turns the counter off here, although LoadSelectedLevel turns it back on.
+        // Practice turns the counter off, so the timer stands still.
         ALRORIOSingleton<MinuteCounter>.I.canCount = false;
         ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
     }

@@ -102,7 +102,6 @@ public class P_Levels : GuiALRORIO<P_Levels>
         _mapData.LoadLevel(CurrentLevelCnt);
         ALRORIOSingleton<GuiManager>.I.FadeOutAll();
         ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(P_HUD.PT);
-        ALRORIOSingleton<MinuteCounter>.I.canCount = true;
         ALRORIOSingleton<GameManager>.I.GetGameReady();
         ALRORIOSingleton<GameManager>.I.EnablePlayer();
         // The countdown starts from the level's TimeToComplete, read after CurrentLevelCnt is
@@ -111,6 +110,7 @@ public class P_Levels : GuiALRORIO<P_Levels>
 
         ALRORIOSingleton<MinuteCounter>.I.ResetAnalyticsTimer();
         ALRORIOSingleton<ReferenceManager>.I.playerHealth.ResetHealth();
+        ALRORIOSingleton<ReferenceManager>.I.scoreSystem.ResetScore();
         ALRORIOSingleton<P_HUD>.I.UpdateHealthBar();
         ALRORIOSingleton<ReferenceManager>.I.player.inGame = true;
         // Restores normal speed if the game was slowed or paused.
@@ -119,6 +119,7 @@ public class P_Levels : GuiALRORIO<P_Levels>
             Time.timeScale = 1F;
         }
         ParkingChecker.I.enabled = true;        //Turns the parking checker on
+        ParkingChecker.I.CurrentParkingRequired = CurrentLevelGui.ParkingType;
         // The vehicle is placed, targeted by the camera and reset before its vehicle-selection
         // state is enabled.
         PlaceVehicleAtLevelStartingPosition();

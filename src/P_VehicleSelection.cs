@@ -48,7 +48,7 @@ public class P_VehicleSelection : GuiALRORIO<P_VehicleSelection>
             audioObject = child.transform.Find("Audio").gameObject;
 
             //otherwise the vehicle is not the selected one so we will disable it
-            if (VehicleSelection.I.SelectedVehicle != obj.gameObject)
+            if (VehicleSelection.I.SelectedVehicle != child)
             {
                 audioObject.SetActive(false);
             }

@@ -14,7 +14,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker>
 	}
 	[Tooltip("Turn this on if you want to see the players angle and distance from the parking spot")]
 	public bool debug;
-    [Tooltip("This is the type of parking required, right now it is not implemented anymore but might be in the future")]
+    [Tooltip("This is the type of parking required, set from the level's ParkingType as each level loads")]
     public TypeOfParking CurrentParkingRequired;
     [Tooltip("Only for trailer type required")]
     public GameObject trailerHingeJoint;
