@@ -22,13 +22,13 @@ public static class GameScene
         GameObject menu = Panel<P_MainMenu>(ui);
         Buttons(menu, "StartGame", "HowToPlay", "Options", "Credits", "Facebook", "Twitter");
         foreach (string link in new[] { "MoreGames", "ClickedLogo", "ClickedFaceBook", "ClickedTwitter", "Y8", "Preloader", "ClickedLoadingScreen" })
-            Add<SyraVanLinkManager>(Obj(link, menu.transform));
+            Obj(link, menu.transform).AddComponent<SyraVanLinkManager>();
         GameObject speakerButton = Button(menu, "ToggleSpeaker", speakers);
-        UISprite speakerIcon = Add<UISprite>(speakerButton);
+        UISprite speakerIcon = speakerButton.AddComponent<UISprite>();
         speakerIcon.spriteName = "SoundOnclick";
         GameObject slide1 = Obj("Slide1", menu.transform), slide2 = Obj("Slide2", menu.transform);
-        Add<UITexture>(slide1);
-        Add<UITexture>(slide2);
+        slide1.AddComponent<UITexture>();
+        slide2.AddComponent<UITexture>();
         GameObject logo = Obj("Logo", menu.transform), y8 = Obj("Y8Badge", menu.transform);
 
         GameObject levels = Panel<P_Levels>(ui);
@@ -37,9 +37,9 @@ public static class GameScene
         for (int i = 0; i < types.Length; i++)
         {
             GameObject level = Obj((i + 1).ToString(), table.transform);
-            Add<UIImageButton>(level);
-            Add<LevelButtonMessage>(level);
-            LevelGui gui = Add<LevelGui>(level);
+            level.AddComponent<UIImageButton>();
+            level.AddComponent<LevelButtonMessage>();
+            LevelGui gui = level.AddComponent<LevelGui>();
             gui.ParkingType = types[i];
             gui.Star2Time = 60f;
             gui.Star3Time = 30f;
@@ -63,14 +63,14 @@ public static class GameScene
             Button(hudPanel, "ReleasedBrake", refs, SyraVan.Trigger.OnRelease),
             Obj("SteeringWheel", hudPanel.transform)
         };
-        hud.steeringWheel = Add<SteeringWheel>(mobile[4]);
+        hud.steeringWheel = mobile[4].AddComponent<SteeringWheel>();
         hud.penalty = Obj("Penalty", hudPanel.transform);
         Label(hud.penalty, "Text", "+10 s penalty");
         hud.penalty.SetActive(false);
         hud.pickup = Obj("Pickup", hudPanel.transform);
         Label(hud.pickup, "Text", "Picked up");
         hud.pickup.SetActive(false);
-        hud._healthBar = Add<UISlider>(Obj("HealthBar", hudPanel.transform));
+        hud._healthBar = Obj("HealthBar", hudPanel.transform).AddComponent<UISlider>();
         UILabel timer = Label(hudPanel, "Timer", "00:00");
         hud.camPositions = new[] { new P_HUD.CamPostions { camHeight = 7f, camDistance = 4f }, new P_HUD.CamPostions { camHeight = 3f, camDistance = 8f } };
 
@@ -83,8 +83,8 @@ public static class GameScene
 
         GameObject options = Panel<P_Options>(ui);
         P_Options o = options.GetComponent<P_Options>();
-        UISlider volume = Add<UISlider>(Obj("VolumeSlider", options.transform));
-        UISlider quality = Add<UISlider>(Obj("QualitySlider", options.transform));
+        UISlider volume = Obj("VolumeSlider", options.transform).AddComponent<UISlider>();
+        UISlider quality = Obj("QualitySlider", options.transform).AddComponent<UISlider>();
         quality.numberOfSteps = 6;
         Set(o, "_volumeLabel", Label(options, "VolumeLabel", "Volume"));
         Set(o, "_volumeSlider", volume);
@@ -103,30 +103,30 @@ public static class GameScene
         // The world.
         GameObject mainCamera = Obj("Main Camera", null, 0f, 5f, -10f);
         mainCamera.tag = "MainCamera";
-        Add<Camera>(mainCamera);
-        Add<CamSmoothFollow>(mainCamera);
+        mainCamera.AddComponent<Camera>();
+        mainCamera.AddComponent<CamSmoothFollow>();
         GameObject selectionCamera = Obj("VehicleSelectionCamera", null, 100f, 2f, -6f);
-        Add<Camera>(selectionCamera);
+        selectionCamera.AddComponent<Camera>();
         selectionCamera.SetActive(false);
         Transform[] showroom = { Obj("Showroom1", null, 100f, 2f, -6f).transform, Obj("Showroom2", null, 110f, 2f, -6f).transform };
         GameObject car = Vehicle("Car", 100f), truck = Vehicle("Truck", 110f);
         pause.GetComponent<SyraVan>().target = car;
 
         GameObject start = Obj("StartingPosition");
-        Add<TargetSpot>(Obj("TargetSpot[S]", null, 0f, 0f, 20f));
+        Obj("TargetSpot[S]", null, 0f, 0f, 20f).AddComponent<TargetSpot>();
         GameObject pickupSpot = Obj("TargetPickupSpot", null, 30f, 0f, 30f);
-        Add<TargetPickupSpot>(pickupSpot);
-        Add<Renderer>(Obj("Image", pickupSpot.transform));
+        pickupSpot.AddComponent<TargetPickupSpot>();
+        Obj("Image", pickupSpot.transform).AddComponent<Renderer>();
         GameObject pickupItem = Obj("PickupItem", null, 3f, 0f, 10f), deliverItem = Obj("DeliverItem", null, 3f, 0f, 25f);
-        Add<Renderer>(pickupItem);
-        Add<Renderer>(deliverItem);
+        pickupItem.AddComponent<Renderer>();
+        deliverItem.AddComponent<Renderer>();
 
         GameObject trailer = Obj("Trailer", null, 0f, 0f, 9f);
-        Add<HingeJoint>(trailer);
+        trailer.AddComponent<HingeJoint>();
         GameObject limiter = Obj("Limiter", trailer.transform);
         GameObject hitch = Obj("Hitch", trailer.transform);
         Box(hitch, 2f, 1f, 1f).isTrigger = true;
-        Add<TrailerColisionDetection>(hitch);
+        hitch.AddComponent<TrailerColisionDetection>();
 
         Box(Obj("Wall", null, 20f, 0f, 10f), 1f, 2f, 10f);
         GameObject pool = Obj("Pool", null, -20f, 0f, 10f);
@@ -135,17 +135,17 @@ public static class GameScene
 
         Transform[] waypoints = { Obj("Waypoint1", null, 40f, 0f, 0f).transform, Obj("Waypoint2", null, 40f, 0f, 40f).transform };
         GameObject traffic = Obj("TrafficCar", null, 40f, 0f, 0f);
-        Add<s_Waypoints>(traffic).waypoints = waypoints;
+        traffic.AddComponent<s_Waypoints>().waypoints = waypoints;
         GameObject stopper = Obj("Stopper", traffic.transform, 0f, 0f, 3f);
         Box(stopper, 2f, 1f, 2f).isTrigger = true;
-        Add<S_WaypointStopper>(stopper);
+        stopper.AddComponent<S_WaypointStopper>();
 
         GameObject wreck = Obj("Wreck", null, 0f, 0f, -20f);
         Box(wreck, 2f, 1f, 4f).isTrigger = true;
-        VehicleHealth wreckHealth = Add<VehicleHealth>(wreck);
+        VehicleHealth wreckHealth = wreck.AddComponent<VehicleHealth>();
         wreckHealth.flames = Obj("Flames", wreck.transform);
         wreckHealth.flames.SetActive(false);
-        Add<RotateObject>(Obj("Windmill", null, -30f, 0f, 30f));
+        Obj("Windmill", null, -30f, 0f, 30f).AddComponent<RotateObject>();
 
         ImlLevelEditorData map = ScriptableObject.CreateInstance<ImlLevelEditorData>();
         map.levels = new[]
@@ -156,20 +156,20 @@ public static class GameScene
         };
 
         // The managers.
-        Add<GameManager>(Obj("GameManager"));
-        Add<GuiManager>(Obj("GuiManager"));
-        ReferenceManager references = Add<ReferenceManager>(refs);
+        Obj("GameManager").AddComponent<GameManager>();
+        Obj("GuiManager").AddComponent<GuiManager>();
+        ReferenceManager references = refs.AddComponent<ReferenceManager>();
         references.carControl = car.GetComponent<CarControl>();
         references.playerHealth = car.GetComponent<Player_Health>();
         references.player = car.GetComponent<Player>();
         references.scoreSystem = car.GetComponent<ScoreSystem>();
         references.jetSounds = car.GetComponent<JetSoundController>();
-        AdManager ads = Add<AdManager>(Obj("AdManager"));
+        AdManager ads = Obj("AdManager").AddComponent<AdManager>();
         ads.bannerEnabled = true;
         GameObject analytics = Obj("AnalyticsManager");
-        Add<AnalyticsManager>(analytics).googleAnalytics = Add<GoogleAnalyticsV3>(analytics);
+        analytics.AddComponent<AnalyticsManager>().googleAnalytics = analytics.AddComponent<GoogleAnalyticsV3>();
 
-        LinkManager links = Add<LinkManager>(Obj("LinkManager"));
+        LinkManager links = Obj("LinkManager").AddComponent<LinkManager>();
         links.MoreGamesURLandroid = "https://games.example.com/more";
         links.PreloaderURL = "https://games.example.com/preloader";
         links.LogoURL = "https://games.example.com/";
@@ -181,36 +181,36 @@ public static class GameScene
         links.y8 = y8;
         links.BratalinLogos = new[] { logo };
 
-        GameFacebookManager facebook = Add<GameFacebookManager>(Obj("GameFacebookManager"));
+        GameFacebookManager facebook = Obj("GameFacebookManager").AddComponent<GameFacebookManager>();
         facebook.link = "https://games.example.com/parking";
         facebook.linkName = "Car Parking";
         facebook.pictureUrl = "https://games.example.com/parking.png";
         facebook.caption = "Park it";
         facebook.description = "Park the car in the spot before the time runs out.";
-        Add<GameTwitterManager>(Obj("GameTwitterManager"));
-        Add<BCManager>(Obj("BCManager"));
-        Add<MinuteCounter>(Obj("MinuteCounter")).timerLabel = timer;
+        Obj("GameTwitterManager").AddComponent<GameTwitterManager>();
+        Obj("BCManager").AddComponent<BCManager>();
+        Obj("MinuteCounter").AddComponent<MinuteCounter>().timerLabel = timer;
 
-        ParkingChecker checker = Add<ParkingChecker>(Obj("ParkingChecker"));
+        ParkingChecker checker = Obj("ParkingChecker").AddComponent<ParkingChecker>();
         checker.trailerHingeJoint = trailer;
         checker.trailerHingeLimiter = limiter;
         checker.pickupItem = pickupItem;
         checker.pickupPlayerItem = car.transform.Find("Cargo").gameObject;
         checker.deliverItem = deliverItem;
 
-        Add<PerT>(Obj("PerT"));
-        Add<Health>(Obj("Health"));
-        Add<SaveSystem>(Obj("SaveSystem"));
-        Add<LevelController>(Obj("LevelController"));
-        PlatformDependantManager platform = Add<PlatformDependantManager>(Obj("PlatformDependantManager"));
+        Obj("PerT").AddComponent<PerT>();
+        Obj("Health").AddComponent<Health>();
+        Obj("SaveSystem").AddComponent<SaveSystem>();
+        Obj("LevelController").AddComponent<LevelController>();
+        PlatformDependantManager platform = Obj("PlatformDependantManager").AddComponent<PlatformDependantManager>();
         platform.objectsToToggle = mobile;
         platform.logos = new[] { logo };
-        Add<P_Speakers>(speakers).speakerIcon = speakerIcon;
-        ImageChanger changer = Add<ImageChanger>(Obj("ImageChanger"));
+        speakers.AddComponent<P_Speakers>().speakerIcon = speakerIcon;
+        ImageChanger changer = Obj("ImageChanger").AddComponent<ImageChanger>();
         changer.targets = new[] { slide1, slide2 };
         changer.textures = new[] { new Texture { name = "SlideA" }, new Texture { name = "SlideB" }, new Texture { name = "SlideC" } };
 
-        VehicleSelection vehicles = Add<VehicleSelection>(Obj("VehicleSelection"));
+        VehicleSelection vehicles = Obj("VehicleSelection").AddComponent<VehicleSelection>();
         vehicles.vehicleSelectionCam = selectionCamera;
         vehicles.camMoveSpeed = 1f;
         vehicles.camPositions = showroom;
@@ -225,24 +225,24 @@ public static class GameScene
         Set(p, "_levelTableParent", table.transform);
         Set(p, "_mapData", map);
 
-        Add<GameStart>(Obj("GameStart"));
+        Obj("GameStart").AddComponent<GameStart>();
     }
 
     static GameObject Vehicle(string name, float x)
     {
         GameObject v = Obj(name, null, x, 0f, 0f);
         v.tag = "Player";
-        Add<Rigidbody>(v);
+        v.AddComponent<Rigidbody>();
         Box(v, 2f, 1f, 4f);
-        Add<CarControl>(v);
-        Add<Player>(v);
-        Player_Health health = Add<Player_Health>(v);
+        v.AddComponent<CarControl>();
+        v.AddComponent<Player>();
+        Player_Health health = v.AddComponent<Player_Health>();
         health.MPlayerHealth = 100f;
-        Add<ScoreSystem>(v);
-        Add<JetSoundController>(v);
+        v.AddComponent<ScoreSystem>();
+        v.AddComponent<JetSoundController>();
         Obj("Audio", v.transform);
-        Add<Renderer>(Obj("Cargo", v.transform, 0f, 1f, 0f));
-        Add<LookAtTargetSpot>(Obj("Arrow", v.transform, 0f, 2f, 0f));
+        Obj("Cargo", v.transform, 0f, 1f, 0f).AddComponent<Renderer>();
+        Obj("Arrow", v.transform, 0f, 2f, 0f).AddComponent<LookAtTargetSpot>();
         health.fire = Obj("Fire", v.transform);
         health.fire.SetActive(false);
         return v;
@@ -256,16 +256,11 @@ public static class GameScene
         return go;
     }
 
-    static T Add<T>(GameObject go) where T : Component, new()
-    {
-        return go.AddComponent<T>();
-    }
-
     static GameObject Panel<T>(Transform ui) where T : Component, new()
     {
         GameObject panel = Obj(typeof(T).Name, ui);
-        Add<UIPanel>(panel);
-        Add<T>(panel);
+        panel.AddComponent<UIPanel>();
+        panel.AddComponent<T>();
         return panel;
     }
 
@@ -273,7 +268,7 @@ public static class GameScene
     static GameObject Button(GameObject panel, string name, GameObject target = null, SyraVan.Trigger trigger = SyraVan.Trigger.OnClick)
     {
         GameObject button = Obj(name, panel.transform);
-        SyraVan s = Add<SyraVan>(button);
+        SyraVan s = button.AddComponent<SyraVan>();
         s.target = target;
         s.trigger = trigger;
         return button;
@@ -286,14 +281,14 @@ public static class GameScene
 
     static UILabel Label(GameObject parent, string name, string text)
     {
-        UILabel label = Add<UILabel>(Obj(name, parent.transform));
+        UILabel label = Obj(name, parent.transform).AddComponent<UILabel>();
         label.text = text;
         return label;
     }
 
     static Collider Box(GameObject go, float x, float y, float z)
     {
-        Collider c = Add<Collider>(go);
+        Collider c = go.AddComponent<Collider>();
         c.size = new Vector3(x, y, z);
         return c;
     }

@@ -62,14 +62,14 @@ public class JobTests : GameTest
         Do("slide VolumeSlider 0.5");
         Assert.Equal("50", Label("P_Options/VolumeSlider/Value"));
         Assert.Equal(0.5f, AudioListener.volume);
-        Assert.Equal(0.5f, PlayerPrefs.GetFloat("Volume"));
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("Volume", 1f));
         Do("slide VolumeSlider 0");
         Assert.Equal("Off", Label("P_Options/VolumeSlider/Value"));
         Assert.Equal(0f, AudioListener.volume);
         Do("slide QualitySlider 0.4");
         Assert.Equal("3", Label("P_Options/QualitySlider/Value"));
         Assert.Equal(2, QualitySettings.GetQualityLevel());
-        Assert.Equal(0.4f, PlayerPrefs.GetFloat("Quality"));
+        Assert.Equal(0.4f, PlayerPrefs.GetFloat("Quality", 6f));
         bool fullScreen = Screen.fullScreen;
         Do("click ToggleFullscreen");
         Assert.NotEqual(fullScreen, Screen.fullScreen);

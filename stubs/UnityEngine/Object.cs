@@ -168,8 +168,6 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public HingeJoint hingeJoint { get { return GetComponent<HingeJoint>(); } }
-
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
         public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }

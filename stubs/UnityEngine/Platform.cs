@@ -19,7 +19,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         C,
         Escape
     }
@@ -64,8 +63,6 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.WriteLine(message); }
 
-        public static void LogWarning(object message) { Console.WriteLine("WARNING: " + message); }
-
         public static void LogError(object message) { Console.WriteLine("ERROR: " + message); }
     }
 
@@ -101,8 +98,6 @@ namespace UnityEngine
             object v;
             return Prefs.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
         }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
 
         public static float GetFloat(string key, float defaultValue)
         {
