@@ -133,8 +133,7 @@ public static class UICamera
     }
 
     public static ControlScheme currentScheme = ControlScheme.Mouse;
-    /// <summary>The object the pointer is over.</summary>
-    public static GameObject hoveredObject;
 
-    public static bool IsHighlighted(GameObject go) { return hoveredObject == go; }
+    /// <summary>There is no pointer here, so no object is ever hovered over.</summary>
+    public static bool IsHighlighted(GameObject go) { return false; }
 }
