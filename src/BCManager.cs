@@ -18,7 +18,10 @@ public class BCManager : MonoBehaviour
     void Awake()
     {
         if (I != null)
+        {
             Destroy(gameObject);
+            return;
+        }
 
         I = this;
         ThisGo = gameObject;

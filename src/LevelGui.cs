@@ -47,6 +47,7 @@ public class LevelGui : MonoBehaviour
     [SerializeField] public float Star2Time;        //This is the star2 time for the current level
     [SerializeField] public float Star3Time;        //This is the star3 time for the current level
     [SerializeField] public ParkingChecker.TypeOfParking ParkingType;
+    private float _star2BaseTime, _star3BaseTime;   //The star times as set, before a difficulty scales them
 
     public bool IsUnlocked
     {
@@ -58,6 +59,8 @@ public class LevelGui : MonoBehaviour
     {
         _imageButton = GetComponentInChildren<UIImageButton>();
         _label = GetComponentInChildren<UILabel>();
+        _star2BaseTime = Star2Time;
+        _star3BaseTime = Star3Time;
 
         var levelButtonMessage = GetComponentInChildren<LevelButtonMessage>();
         levelButtonMessage.OnLevelDoubleClick += () =>
@@ -110,6 +113,13 @@ public class LevelGui : MonoBehaviour
         }
         // Stars are also saved here, under "LevelStars" plus the number, e.g. "LevelStars5".
         PlayerPrefs.SetInt(STAR_SAVE + LevelNum, Stars);
+    }
+
+    // Scales from the times as set, so a difficulty chosen again does not compound.
+    public void ScaleStarTimes(float factor)
+    {
+        Star2Time = _star2BaseTime * factor;
+        Star3Time = _star3BaseTime * factor;
     }
 
     public void SetLevelNum()

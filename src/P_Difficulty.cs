@@ -20,25 +20,24 @@ public class P_Difficulty : GuiALRORIO<P_Difficulty>
     {
         SelectedDifficulty = Difficulty.Easy;
         ALRORIOSingleton<MinuteCounter>.I.canCount = true;
-        // Star times are scaled in place on the LevelGui, so each call compounds them: 50 becomes
-        // 40, then 32.
-        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star2Time *= 0.8F;
-        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star3Time *= 0.8F;
+        // Star times are scaled from the level's own times, so 50 becomes 40 however often Easy is
+        // picked.
+        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.ScaleStarTimes(0.8F);
         ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
     }
     void Medium()
     {
         SelectedDifficulty = Difficulty.Medium;
         ALRORIOSingleton<MinuteCounter>.I.canCount = true;
+        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.ScaleStarTimes(1F);
         ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
     }
     void Hard()
     {
         SelectedDifficulty = Difficulty.Hard;
         ALRORIOSingleton<MinuteCounter>.I.canCount = true;
-        // Hard widens times by 10% each call, and this also compounds: 50 becomes 55, then 60.5.
-        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star2Time *= 1.1F;
-        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star3Time *= 1.1F;
+        // Hard widens the level's own times by 10%: 50 becomes 55.
+        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.ScaleStarTimes(1.1F);
         ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
     }
 

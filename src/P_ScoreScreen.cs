@@ -30,11 +30,11 @@ public class P_ScoreScreen : GuiALRORIO<P_ScoreScreen>
 	 */
 	public void UpdateGUI()
 	{
-		// The coroutine touches scoreLabel only after its first yield, so the lookup below still
-		// runs before the label is first used.
-		StartCoroutine(CR_ShowFinalScore());
+		// The label is looked up first: with a round score of 0.5 or less the coroutine sets it
+		// before its first yield.
 		if(scoreLabel == null)
 			scoreLabel = GameObject.Find("MainMenu/Camera/P_ScoreScreen/Centre/Text/ScoreTitle/Score").GetComponent<UILabel>();
+		StartCoroutine(CR_ShowFinalScore());
 	}
 
 

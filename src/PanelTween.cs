@@ -76,8 +76,8 @@ public class PanelTween : ALRORIO
         // no jump.
         _ta.from = Alpha;
         _ta.to = targetAlpha;
-        // The panel is only checked when the fade ends, so a panel fading in from 0 stays disabled
-        // until the tween finishes.
+        // The panel is drawn while it fades, and checked again when the fade ends.
+        _panel.enabled = true;
         EventDelegate.Set(_ta.onFinished, CheckEnablePanel); 
     }
     
@@ -88,6 +88,7 @@ public class PanelTween : ALRORIO
         _ta = UITweener.Begin<TweenAlpha>(gameObject, time);
         _ta.from = Alpha;
         _ta.to = 1f;
+        _panel.enabled = true;
         EventDelegate.Set(_ta.onFinished, CheckEnablePanel); 
     }
     

@@ -30,6 +30,7 @@ public class VehicleSelection : ALRORIOSingleton<VehicleSelection>
     {
         // The indices advance at the start, before the camera moves, so callers can read the new
         // index right away.
+        moving = true;
         SwitchToNextVehicle();
         float i = 0.0f;
         // Time is a duration in seconds; a zero or negative value breaks the rate.
@@ -42,14 +43,16 @@ public class VehicleSelection : ALRORIOSingleton<VehicleSelection>
             // endPos.
             yield return new WaitForEndOfFrame();
         }
+        moving = false;
     }
 
 
     public void SelectNextVehicle()
     {
 
-        // Nothing stops a second press while a move is running, so two coroutines can drive the
-        // camera together.
+        // A press while a move is running is ignored, so only one coroutine drives the camera.
+        if (moving)
+            return;
         StartCoroutine(MoveObject(vehicleSelectionCam.transform,
             camPositions[currentVehicleIndex].position, camPositions[nextVehicleIndex].position, camMoveSpeed));
 

@@ -168,6 +168,14 @@ public class JobTests : GameTest
         Assert.True(Find("MainMenu/Camera/P_Levels/Table/2").GetComponent<UIImageButton>().isEnabled);
         Do("click 1");
         Assert.Equal(0, ReferenceManager.I.scoreSystem.roundScore);
+        // A first park with a score at or below 0.5 still writes it.
+        Engine.Reset();
+        Start();
+        PlayLevel(1);
+        MinuteCounter.I.timer = 1000f;
+        PlaceCar(0f, 20f);
+        Do("wait 0.5");
+        Assert.Equal(ReferenceManager.I.scoreSystem.roundScore.ToString("000"), Label("P_ScoreScreen/Centre/Text/ScoreTitle/Score"));
     }
 
     [Fact]
@@ -219,10 +227,12 @@ public class JobTests : GameTest
         Do("click Easy");
         Assert.Equal(48f, level.Star2Time, 3);
         Assert.True(P_HUD.PT.IsVisible);
+        Do("click Easy");
+        Assert.Equal(48f, level.Star2Time, 3);
         Do("click Hard");
-        Assert.Equal(52.8f, level.Star2Time, 3);
+        Assert.Equal(66f, level.Star2Time, 3);
         Do("click Medium");
-        Assert.Equal(52.8f, level.Star2Time, 3);
+        Assert.Equal(60f, level.Star2Time, 3);
         Do("click Practice");
         Assert.Equal(P_Difficulty.Difficulty.Practise, P_Difficulty.I.SelectedDifficulty);
         PlaceCar(0f, 20f);
@@ -397,6 +407,10 @@ public class JobTests : GameTest
     public void CoroutineManager_BeginPauseResumeStopAndPooledHosts()
     {
         Start();
+        BCManager manager = BCManager.I;
+        new GameObject("SecondBCManager").AddComponent<BCManager>();
+        Engine.Tick();
+        Assert.Same(manager, BCManager.I);
         int steps = 0;
         bool completed = false, failed = false;
         BC bc = null;
