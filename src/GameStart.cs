@@ -7,13 +7,13 @@ public class GameStart : MonoBehaviour
         //when the game starts set the level to false so we dont have steering wheel in the menu
         ((P_HUD)P_HUD.I).steeringWheel.enabled = false;
 
-        ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(P_MainMenu.PT);
+        GuiManager.I.FadeInAShitTone(P_MainMenu.PT);
         // Showing the menu pushes a screen onto the stack, so going back once leaves the menu
         // shown with nothing to go back to.
-        ALRORIOSingleton<GuiManager>.I.GoBack(); //got to pop the stack
+        GuiManager.I.GoBack(); //got to pop the stack
 
         //make sure the player is disabled
-        ALRORIOSingleton<GameManager>.I.DisablePlayer();
+        GameManager.I.DisablePlayer();
 
     }
 }

@@ -52,7 +52,7 @@ public class LevelGui : MonoBehaviour
     public bool IsUnlocked
     {
         // Levels are numbered from 1. An unlocked count of 3 unlocks levels 1, 2 and 3.
-        get { return ALRORIOSingleton<P_Levels>.I.LevelUnlockedCnt >= LevelNum; }
+        get { return P_Levels.I.LevelUnlockedCnt >= LevelNum; }
     }
 
     private void Awake()
@@ -69,11 +69,11 @@ public class LevelGui : MonoBehaviour
             // Camera tuning is applied only on this button's first activation.
             updateCameraAfterInitialSet();
 
-            ALRORIOSingleton<P_Levels>.I.CurrentLevelCnt = LevelNum;
-            ALRORIOSingleton<P_Levels>.I.UpdateAllLevelGui();
-            ALRORIOSingleton<GuiManager>.I.FadeOutAll();
-            ALRORIOSingleton<P_Difficulty>.I.Easy();
-            ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
+            P_Levels.I.CurrentLevelCnt = LevelNum;
+            P_Levels.I.UpdateAllLevelGui();
+            GuiManager.I.FadeOutAll();
+            P_Difficulty.I.Easy();
+            P_Levels.I.LoadSelectedLevel();
             
         };
         // A single click does exactly what a double click does.
@@ -90,13 +90,13 @@ public class LevelGui : MonoBehaviour
         }
 
         isStarted = true;
-        ALRORIOSingleton<CamSmoothFollow>.I.distance = 4f;
-        ALRORIOSingleton<CamSmoothFollow>.I.height = 7f;
-        ALRORIOSingleton<CamSmoothFollow>.I.targetHeightRatio = 0.5f;
-        ALRORIOSingleton<CamSmoothFollow>.I.heightDamping = 1f;
-        ALRORIOSingleton<CamSmoothFollow>.I.rotationDamping = 555f;
-        ALRORIOSingleton<CamSmoothFollow>.I.velocityDamping = 5f;
-        ALRORIOSingleton<CamSmoothFollow>.I.LateUpdate();
+        CamSmoothFollow.I.distance = 4f;
+        CamSmoothFollow.I.height = 7f;
+        CamSmoothFollow.I.targetHeightRatio = 0.5f;
+        CamSmoothFollow.I.heightDamping = 1f;
+        CamSmoothFollow.I.rotationDamping = 555f;
+        CamSmoothFollow.I.velocityDamping = 5f;
+        CamSmoothFollow.I.LateUpdate();
 
     }
     public void UpdateGui()

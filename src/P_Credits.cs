@@ -5,6 +5,6 @@ public class P_Credits : GuiALRORIO<P_Credits>
     /// </summary>
     void Back()
     {
-        ALRORIOSingleton<GuiManager>.I.GoBack();
+        GuiManager.I.GoBack();
     }
 }

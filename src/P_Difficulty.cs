@@ -19,33 +19,33 @@ public class P_Difficulty : GuiALRORIO<P_Difficulty>
     public void Easy()
     {
         SelectedDifficulty = Difficulty.Easy;
-        ALRORIOSingleton<MinuteCounter>.I.canCount = true;
+        MinuteCounter.I.canCount = true;
         // Star times are scaled from the level's own times, so 50 becomes 40 however often Easy is
         // picked.
-        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.ScaleStarTimes(0.8F);
-        ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
+        P_Levels.I.CurrentLevelGui.ScaleStarTimes(0.8F);
+        P_Levels.I.LoadSelectedLevel();
     }
     void Medium()
     {
         SelectedDifficulty = Difficulty.Medium;
-        ALRORIOSingleton<MinuteCounter>.I.canCount = true;
-        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.ScaleStarTimes(1F);
-        ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
+        MinuteCounter.I.canCount = true;
+        P_Levels.I.CurrentLevelGui.ScaleStarTimes(1F);
+        P_Levels.I.LoadSelectedLevel();
     }
     void Hard()
     {
         SelectedDifficulty = Difficulty.Hard;
-        ALRORIOSingleton<MinuteCounter>.I.canCount = true;
+        MinuteCounter.I.canCount = true;
         // Hard widens the level's own times by 10%: 50 becomes 55.
-        ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.ScaleStarTimes(1.1F);
-        ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
+        P_Levels.I.CurrentLevelGui.ScaleStarTimes(1.1F);
+        P_Levels.I.LoadSelectedLevel();
     }
 
     void Practice()
     {
         SelectedDifficulty = Difficulty.Practise;
         // Practice turns the counter off, so the timer stands still.
-        ALRORIOSingleton<MinuteCounter>.I.canCount = false;
-        ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
+        MinuteCounter.I.canCount = false;
+        P_Levels.I.LoadSelectedLevel();
     }
 }

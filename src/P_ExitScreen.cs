@@ -12,7 +12,7 @@ public class P_ExitScreen : GuiALRORIO<P_ExitScreen>
     void Back()
     {
         exit = false;
-        ALRORIOSingleton<GuiManager>.I.FadeOutAShitTone(PT);
+        GuiManager.I.FadeOutAShitTone(PT);
     }
 
     void Update()
@@ -24,12 +24,12 @@ public class P_ExitScreen : GuiALRORIO<P_ExitScreen>
             if (!exit)
             {
                 exit = true;
-                ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(PT);
+                GuiManager.I.FadeInAShitTone(PT);
             }
             else
             {
                 exit = false;
-                ALRORIOSingleton<GuiManager>.I.FadeOutAShitTone(PT);
+                GuiManager.I.FadeOutAShitTone(PT);
             }
         }
 

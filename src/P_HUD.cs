@@ -24,31 +24,31 @@ public class P_HUD : GuiALRORIO<P_HUD>
     public void UpdateHealthBar()
     {
         // Health is treated as 0 to 100 and mapped onto the slider's 0 to 1 range.
-        _healthBar.value = ALRORIOSingleton<ReferenceManager>.I.playerHealth.MPlayerHealth/100F;
+        _healthBar.value = ReferenceManager.I.playerHealth.MPlayerHealth/100F;
     }
 
     public void Restart()
     {
         // Restart is ignored while user input is disabled.
-        if (ALRORIOSingleton<ReferenceManager>.I.carControl.readUserInput == false)
+        if (ReferenceManager.I.carControl.readUserInput == false)
             return;
-        ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
-        ALRORIOSingleton<P_HUD>.I.steeringWheel.enabled = true;
+        P_Levels.I.LoadSelectedLevel();
+        P_HUD.I.steeringWheel.enabled = true;
     }
 
     public void Levels()
     {
-        ALRORIOSingleton<ReferenceManager>.I.carControl.DisableUserInput();
-        ALRORIOSingleton<ReferenceManager>.I.carControl.StopCar();
-        ALRORIOSingleton<GuiManager>.I.FadeOutAll();
-        ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(P_Levels.PT);
-        ALRORIOSingleton<P_HUD>.I.steeringWheel.enabled = false;
+        ReferenceManager.I.carControl.DisableUserInput();
+        ReferenceManager.I.carControl.StopCar();
+        GuiManager.I.FadeOutAll();
+        GuiManager.I.FadeInAShitTone(P_Levels.PT);
+        P_HUD.I.steeringWheel.enabled = false;
         GameObject _selectedVehicle;
-        _selectedVehicle = ALRORIOSingleton<VehicleSelection>.I.SelectedVehicle;
+        _selectedVehicle = VehicleSelection.I.SelectedVehicle;
         // The selected vehicle must have a child named "Audio", or this throws.
         GameObject _AudioContainer = _selectedVehicle.transform.Find("Audio").gameObject;
         _AudioContainer.SetActive(false);
-        ALRORIOSingleton<AdManager>.I.ShowBanner();
+        AdManager.I.ShowBanner();
     }
 
     private void Update()

@@ -74,13 +74,13 @@ public class P_Levels : GuiALRORIO<P_Levels>
                 CurrentLevelCnt = 1; //loop game
                 LevelUnlockedCnt--; //loop game
                 OnGameCompleted();
-                ALRORIOSingleton<GuiManager>.I.FadeOutAll();
-                ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(P_GameCompletedScreen.PT); //Shows the GameCompletedScreen screen
+                GuiManager.I.FadeOutAll();
+                GuiManager.I.FadeInAShitTone(P_GameCompletedScreen.PT); //Shows the GameCompletedScreen screen
             }
         }
         // Refreshes buttons and re-saves every level's stars.
         UpdateAllLevelGui();
-        ALRORIOSingleton<ReferenceManager>.I.playerHealth.MPlayerHealth = 100F;
+        ReferenceManager.I.playerHealth.MPlayerHealth = 100F;
     }
 
     public void UpdateAllLevelGui()
@@ -93,26 +93,26 @@ public class P_Levels : GuiALRORIO<P_Levels>
 
     public void LoadSelectedLevel()
     {
-        ALRORIOSingleton<AdManager>.I.HideBanner();
+        AdManager.I.HideBanner();
         GameObject _selectedVehicle;
-        _selectedVehicle = ALRORIOSingleton<VehicleSelection>.I.SelectedVehicle;
+        _selectedVehicle = VehicleSelection.I.SelectedVehicle;
         GameObject _AudioContainer = _selectedVehicle.transform.Find("Audio").gameObject;
         _AudioContainer.SetActive(true);
         levelsPlayed++;
         _mapData.LoadLevel(CurrentLevelCnt);
-        ALRORIOSingleton<GuiManager>.I.FadeOutAll();
-        ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(P_HUD.PT);
-        ALRORIOSingleton<GameManager>.I.GetGameReady();
-        ALRORIOSingleton<GameManager>.I.EnablePlayer();
+        GuiManager.I.FadeOutAll();
+        GuiManager.I.FadeInAShitTone(P_HUD.PT);
+        GameManager.I.GetGameReady();
+        GameManager.I.EnablePlayer();
         // The countdown starts from the level's TimeToComplete, read after CurrentLevelCnt is
         // final.
-        ALRORIOSingleton<MinuteCounter>.I.timer = CurrentLevelGui.TimeToComplete;
+        MinuteCounter.I.timer = CurrentLevelGui.TimeToComplete;
 
-        ALRORIOSingleton<MinuteCounter>.I.ResetAnalyticsTimer();
-        ALRORIOSingleton<ReferenceManager>.I.playerHealth.ResetHealth();
-        ALRORIOSingleton<ReferenceManager>.I.scoreSystem.ResetScore();
-        ALRORIOSingleton<P_HUD>.I.UpdateHealthBar();
-        ALRORIOSingleton<ReferenceManager>.I.player.inGame = true;
+        MinuteCounter.I.ResetAnalyticsTimer();
+        ReferenceManager.I.playerHealth.ResetHealth();
+        ReferenceManager.I.scoreSystem.ResetScore();
+        P_HUD.I.UpdateHealthBar();
+        ReferenceManager.I.player.inGame = true;
         // Restores normal speed if the game was slowed or paused.
         if (Math.Abs(Time.timeScale) < 1F)
         {
@@ -127,7 +127,7 @@ public class P_Levels : GuiALRORIO<P_Levels>
         ResetPlayer();
         EnableSelectedVehicleFromVehicleSelection();
         lastLevelPlayed = CurrentLevelCnt;  //added for Highscore        
-        ALRORIOSingleton<P_HUD>.I.steeringWheel.enabled = true;
+        P_HUD.I.steeringWheel.enabled = true;
 
 		UniRate.Instance.LogEvent (true);
 
@@ -140,21 +140,21 @@ public class P_Levels : GuiALRORIO<P_Levels>
 
     private void SetVehicleCameraTarget()
     {
-        ALRORIOSingleton<CamSmoothFollow>.I.target =
-            ALRORIOSingleton<VehicleSelection>.I.SelectedVehicle.GetComponent<Transform>();
+        CamSmoothFollow.I.target =
+            VehicleSelection.I.SelectedVehicle.GetComponent<Transform>();
     }
 
     private void EnableSelectedVehicleFromVehicleSelection()
     {
-        ALRORIOSingleton<ReferenceManager>.I.RefreshRefrences();
+        ReferenceManager.I.RefreshRefrences();
         P_VehicleSelection.I.EnableSelectedVehicle();
     }
 
     public void ResetPlayer()
     {       
-        ALRORIOSingleton<ReferenceManager>.I.carControl.brakeInput = 1.0f;
-        ALRORIOSingleton<ReferenceManager>.I.carControl.handbrakeInput = 1.0f;
-        ALRORIOSingleton<ReferenceManager>.I.player.rigidbody.velocity = Vector3.zero;
+        ReferenceManager.I.carControl.brakeInput = 1.0f;
+        ReferenceManager.I.carControl.handbrakeInput = 1.0f;
+        ReferenceManager.I.player.rigidbody.velocity = Vector3.zero;
         SteeringWheel.I.ResetWheel();
         ParkingChecker.I.ResetChecker();
         Camera.main.GetComponent<CamSmoothFollow>().reset = true;
@@ -191,22 +191,22 @@ public class P_Levels : GuiALRORIO<P_Levels>
 
     private void Back()
     {
-        ALRORIOSingleton<GuiManager>.I.GoBack();
+        GuiManager.I.GoBack();
     }
 
     public void SelectVehicle()
     {
-        ALRORIOSingleton<GuiManager>.I.FadeOutAll();
-        ALRORIOSingleton<ReferenceManager>.I.playerHealth.ResetHealth();
+        GuiManager.I.FadeOutAll();
+        ReferenceManager.I.playerHealth.ResetHealth();
         mainCamera.SetActive(false);
         vehicleSelectionCamera.SetActive(true);
-        ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(P_VehicleSelection.PT);
+        GuiManager.I.FadeInAShitTone(P_VehicleSelection.PT);
         // Input stays off while the vehicle is being chosen; the vehicle returns to its starting
         // pose.
-        ALRORIOSingleton<ReferenceManager>.I.carControl.readUserInput = false;
-        ALRORIOSingleton<VehicleSelection>.I.SelectedVehicle.transform.position =
-            ALRORIOSingleton<VehicleSelection>.I.SelectedVehicle.GetComponent<Player>().startingPos;
-        ALRORIOSingleton<VehicleSelection>.I.SelectedVehicle.transform.rotation =
-            ALRORIOSingleton<VehicleSelection>.I.SelectedVehicle.GetComponent<Player>().startingRot;
+        ReferenceManager.I.carControl.readUserInput = false;
+        VehicleSelection.I.SelectedVehicle.transform.position =
+            VehicleSelection.I.SelectedVehicle.GetComponent<Player>().startingPos;
+        VehicleSelection.I.SelectedVehicle.transform.rotation =
+            VehicleSelection.I.SelectedVehicle.GetComponent<Player>().startingRot;
     }
 }

@@ -77,6 +77,6 @@ public class P_Options : GuiALRORIO<P_Options>
 
     public void Back()
     {
-        ALRORIOSingleton<GuiManager>.I.GoBack();
+        GuiManager.I.GoBack();
     }
 }

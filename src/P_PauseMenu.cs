@@ -12,10 +12,10 @@ public class P_PauseMenu : GuiALRORIO<P_PauseMenu>
 
     public void MainMenu()
     {
-        ALRORIOSingleton<GuiManager>.I.FadeOutAll();
+        GuiManager.I.FadeOutAll();
         // Every panel is faded out before the main menu fades in, so no earlier screen stays
         // visible underneath.
-        ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(P_MainMenu.PT);
+        GuiManager.I.FadeInAShitTone(P_MainMenu.PT);
 
         GameManager.I.DisablePlayer();
 

@@ -48,7 +48,7 @@ public class P_ScoreScreen : GuiALRORIO<P_ScoreScreen>
 	{
 		// Counting starts from the round score in the score system. If it is 0.5 or less, the loop
 		// is skipped and the final text is set at once.
-		float amount = ALRORIOSingleton<ReferenceManager>.I.scoreSystem.roundScore;
+		float amount = ReferenceManager.I.scoreSystem.roundScore;
 		float current = 0;
 
 		/* This counts the score label up towards the final score */
@@ -73,7 +73,7 @@ public class P_ScoreScreen : GuiALRORIO<P_ScoreScreen>
 		}
 		// The loop stops with up to 0.5 left uncounted, so the exact round score is written at the
 		// end.
-		scoreLabel.text = ALRORIOSingleton<ReferenceManager>.I.scoreSystem.roundScore.ToString("000"); 
+		scoreLabel.text = ReferenceManager.I.scoreSystem.roundScore.ToString("000"); 
 	}
 
 
@@ -83,15 +83,15 @@ public class P_ScoreScreen : GuiALRORIO<P_ScoreScreen>
 	 */
 	public void Continue()
 	{
-		if(ALRORIOSingleton<P_Difficulty>.I.SelectedDifficulty == P_Difficulty.Difficulty.Practise) 
+		if(P_Difficulty.I.SelectedDifficulty == P_Difficulty.Difficulty.Practise) 
 		{
-			ALRORIOSingleton<GuiManager>.I.FadeOutAll();
-			ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(GuiALRORIO<P_Levels>.PT);
+			GuiManager.I.FadeOutAll();
+			GuiManager.I.FadeInAShitTone(P_Levels.PT);
 		}
 		else 
 		{
-			ALRORIOSingleton<GuiManager>.I.FadeOutAll();
-			ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(GuiALRORIO<P_Levels>.PT);
+			GuiManager.I.FadeOutAll();
+			GuiManager.I.FadeInAShitTone(P_Levels.PT);
 		}
 	}
 
@@ -102,7 +102,7 @@ public class P_ScoreScreen : GuiALRORIO<P_ScoreScreen>
 	 */
 	public void Facebook()
 	{
-		ALRORIOSingleton<GameFacebookManager>.I.Post();
+		GameFacebookManager.I.Post();
 	}
 
 
@@ -112,6 +112,6 @@ public class P_ScoreScreen : GuiALRORIO<P_ScoreScreen>
 	 */
 	public void Twitter()
 	{
-		ALRORIOSingleton<GameTwitterManager>.I.Post();
+		GameTwitterManager.I.Post();
 	}
 }
