@@ -72,7 +72,7 @@ public class GameManager : ALRORIOSingleton<GameManager> {
 		//need to reset the players position
 		P_Levels.I.ResetPlayer();
 
-        ((P_HUD)P_HUD.I).steeringWheel.enabled = false;
+        P_HUD.I.steeringWheel.enabled = false;
         
 		GameObject obj = VehicleSelection.I.SelectedVehicle;
 		GameObject audioObject = obj.transform.Find("Audio").gameObject;
@@ -93,7 +93,7 @@ public class GameManager : ALRORIOSingleton<GameManager> {
         ReferenceManager.I.player.inGame = false;
         // Only the fail path turns on the fire effect.
         ReferenceManager.I.playerHealth.fire.SetActive(true);
-        ((P_HUD)P_HUD.I).steeringWheel.enabled = false;
+        P_HUD.I.steeringWheel.enabled = false;
 
 
         GameObject obj = VehicleSelection.I.SelectedVehicle;
@@ -112,10 +112,10 @@ public class GameManager : ALRORIOSingleton<GameManager> {
         DisablePlayer();
 
 
-        ((P_HUD)P_HUD.I).pickup.SetActive(true);
+        P_HUD.I.pickup.SetActive(true);
         yield return new WaitForSeconds(1);
 
-        ((P_HUD)P_HUD.I).pickup.SetActive(false);
+        P_HUD.I.pickup.SetActive(false);
         EnablePlayer();
 
     }

@@ -5,7 +5,7 @@ public class GameStart : MonoBehaviour
     public void Start()
     {
         //when the game starts set the level to false so we dont have steering wheel in the menu
-        ((P_HUD)P_HUD.I).steeringWheel.enabled = false;
+        P_HUD.I.steeringWheel.enabled = false;
 
         GuiManager.I.FadeInAShitTone(P_MainMenu.PT);
         // Showing the menu pushes a screen onto the stack, so going back once leaves the menu

@@ -43,11 +43,10 @@ public class P_HUD : GuiALRORIO<P_HUD>
         GuiManager.I.FadeOutAll();
         GuiManager.I.FadeInAShitTone(P_Levels.PT);
         P_HUD.I.steeringWheel.enabled = false;
-        GameObject _selectedVehicle;
-        _selectedVehicle = VehicleSelection.I.SelectedVehicle;
+        GameObject selectedVehicle = VehicleSelection.I.SelectedVehicle;
         // The selected vehicle must have a child named "Audio", or this throws.
-        GameObject _AudioContainer = _selectedVehicle.transform.Find("Audio").gameObject;
-        _AudioContainer.SetActive(false);
+        GameObject audioContainer = selectedVehicle.transform.Find("Audio").gameObject;
+        audioContainer.SetActive(false);
         AdManager.I.ShowBanner();
     }
 

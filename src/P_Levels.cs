@@ -62,7 +62,7 @@ public class P_Levels : GuiALRORIO<P_Levels>
         {
             // Only finishing the furthest unlocked level unlocks the next one, and the new count
             // is saved at once.
-            if (this.CurrentLevelCnt >= LevelUnlockedCnt)
+            if (CurrentLevelCnt >= LevelUnlockedCnt)
             {
                 PlayerPrefs.SetInt(CURRENT_LEVEL_STRING, ++LevelUnlockedCnt);
             }            
@@ -94,10 +94,9 @@ public class P_Levels : GuiALRORIO<P_Levels>
     public void LoadSelectedLevel()
     {
         AdManager.I.HideBanner();
-        GameObject _selectedVehicle;
-        _selectedVehicle = VehicleSelection.I.SelectedVehicle;
-        GameObject _AudioContainer = _selectedVehicle.transform.Find("Audio").gameObject;
-        _AudioContainer.SetActive(true);
+        GameObject selectedVehicle = VehicleSelection.I.SelectedVehicle;
+        GameObject audioContainer = selectedVehicle.transform.Find("Audio").gameObject;
+        audioContainer.SetActive(true);
         levelsPlayed++;
         _mapData.LoadLevel(CurrentLevelCnt);
         GuiManager.I.FadeOutAll();

@@ -55,7 +55,7 @@ public class P_VehicleSelection : GuiALRORIO<P_VehicleSelection>
         }
 
         //this means our selected vehicle IS the vehicle we are currently looking at
-        if (VehicleSelection.I.SelectedVehicle == obj.gameObject)
+        if (VehicleSelection.I.SelectedVehicle == obj)
         {
             //set the selected text to say SELECTED
 

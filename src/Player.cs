@@ -24,7 +24,7 @@ public class Player : MonoBehaviour
         if (Time.timeScale == 0)
             return;
         GuiManager.I.FadeOutAll();
-        GuiManager.I.FadeInAShitTone(new PanelTween[] { P_PauseMenu.PT });
+        GuiManager.I.FadeInAShitTone(P_PauseMenu.PT);
         Time.timeScale = 0;
     }
 
@@ -34,7 +34,7 @@ public class Player : MonoBehaviour
         if (Time.timeScale == 1)
             return;
         GuiManager.I.FadeOutAll();
-        GuiManager.I.FadeInAShitTone(new PanelTween[] { P_HUD.PT });
+        GuiManager.I.FadeInAShitTone(P_HUD.PT);
         Time.timeScale = 1;
     }
 }

@@ -57,7 +57,7 @@ public class ScoreSystem : MonoBehaviour
             int i = PlayerPrefs.GetInt("LevelGui " + P_Levels.I.CurrentLevelGui);
             if (i < roundScore)
             {
-                PlayerPrefs.SetInt("LevelGui " + P_Levels.I.CurrentLevelGui.ToString(), roundScore);
+                PlayerPrefs.SetInt("LevelGui " + P_Levels.I.CurrentLevelGui, roundScore);
             }
         }
         totalScore = 0;
