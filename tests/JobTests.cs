@@ -541,7 +541,9 @@ public class JobTests : GameTest
         float before = PerT.I.TimeSec;
         Thread.Sleep(50);
         Assert.InRange(PerT.I.TimeSec - before, 0.04f, 5f);
-        Assert.Equal(PerT.I.TimeSec * 1000f, PerT.I.Time, 0);
+        float msBefore = PerT.I.Time;
+        float sec = PerT.I.TimeSec;
+        Assert.InRange(sec * 1000f, msBefore - 0.01f, PerT.I.Time + 0.01f);
     }
 
     [Fact]
